@@ -4,7 +4,6 @@ using ServiceReinforcement;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Dynamo.Configuration;
 
 namespace Options
 {

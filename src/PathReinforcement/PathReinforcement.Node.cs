@@ -10,8 +10,6 @@ using DB = Autodesk.Revit.DB;
 
 using CaribouReinforcement.Extensions;
 using CaribouReinforcement.System;
-using Dynamo.Utilities;
-using Dynamo.Configuration;
 
 namespace PathReinforcement
 {

@@ -1,7 +1,5 @@
 using Autodesk.DesignScript.Geometry;
 using Autodesk.DesignScript.Runtime;
-using Dynamo.Configuration;
-using Dynamo.Utilities;
 using RevitServices.Persistence;
 using RevitServices.Transactions;
 using ServiceReinforcement;

@@ -8,8 +8,6 @@ using DB = Autodesk.Revit.DB;
 
 using CaribouReinforcement.Extensions;
 using CaribouReinforcement.System;
-using Dynamo.Utilities;
-using Dynamo.Configuration;
 
 namespace RebarHookType
 {

@@ -1,0 +1,25 @@
+// Stand-in for Revit's RevitAPI.dll: views and the floor that hosts the bars.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class View : Element
+    {
+    }
+
+    public class View3D : View
+    {
+        public static View3D CreateIsometric(Document document, ElementId viewFamilyTypeId) =>
+            document.Add(new View3D { Name = "{3D}" });
+    }
+
+    public class Floor : Element
+    {
+        /// <summary>The boundary the floor was drawn with; reinforcement takes it as its own.</summary>
+        internal IList<CurveLoop> Profile { get; private set; }
+
+        public static Floor Create(Document document, IList<CurveLoop> profile, ElementId floorTypeId, ElementId levelId) =>
+            document.Add(new Floor { Profile = profile.ToList(), Name = "Floor" });
+    }
+}
