@@ -8,12 +8,14 @@ using System.Collections.Generic;
 using System.Linq;
 using RevitServices.Persistence;
 using DB = Autodesk.Revit.DB;
+using DS = Autodesk.DesignScript.Geometry;
 
 var doc = new DB.Document();
 DocumentManager.Instance.CurrentDBDocument = doc;
 
 DB.Floor floor;
 DB.View3D view;
+Autodesk.Revit.DB.Structure.RebarBarType barType;
 using (var model = new DB.Transaction(doc, "What the model holds"))
 {
     model.Start();
@@ -22,9 +24,10 @@ using (var model = new DB.Transaction(doc, "What the model holds"))
         .Select(i => (DB.Curve)DB.Line.CreateBound(corners[i], corners[(i + 1) % 4])).ToList());
     floor = DB.Floor.Create(doc, new List<DB.CurveLoop> { profile }, DB.ElementId.InvalidElementId, DB.ElementId.InvalidElementId);
     view = DB.View3D.CreateIsometric(doc, DB.ElementId.InvalidElementId);
+    barType = Autodesk.Revit.DB.Structure.RebarBarType.Create(doc);
     model.Commit();
 }
-Console.WriteLine($"Model: {floor}, {view}");
+Console.WriteLine($"Model: {floor}, {view}, {barType}");
 
 Print("Initializer.DBDocument", CaribouReinforcement.System.Initializer.DBDocument(null));
 Print("Options.RebarStyle.Standard", Options.RebarStyle.Standard());
@@ -36,6 +39,22 @@ Print("RebarHookType.Create(90, 12)", hookType);
 var coverType = RebarCoverType.Create("Cover 25", 0.082);
 Print("RebarCoverType.Create(\"Cover 25\", 0.082)", coverType);
 Print("RebarCoverType.GetCoverDistance", RebarCoverType.GetCoverDistance(coverType["RebarCoverType"]));
+
+// An L-shaped bar along the floor's edge (mm), hooked at its start, laid as a set of five.
+var corner = DS.Point.ByCoordinates(3000, 0, 0);
+var legs = new List<object>
+{
+    DS.Line.ByStartPointEndPoint(DS.Point.ByCoordinates(0, 0, 0), corner),
+    DS.Line.ByStartPointEndPoint(corner, DS.Point.ByCoordinates(3000, 0, 1500)),
+};
+var rebar = Rebar.Methods.CreateFromCurves(Options.RebarStyle.Standard()["RebarStyle"], barType, hookType["RebarHookType"], null,
+    floor, DS.Vector.ByCoordinates(0, 1, 0), legs, "Left", "Left");
+Print("Rebar.Methods.CreateFromCurves", rebar);
+Print("RebarShape.AllShapes", RebarShape.AllShapes());
+Print("Rebar.MethodsAccessors.SetLayoutAsMaximumSpacing(200 mm over 800 mm)",
+    Rebar.MethodsAccessors.SetLayoutAsMaximumSpacing(rebar["Rebar"], 200, 800, true, true, true));
+Print("Rebar.Methods.CenterlineCurves(bar 4)", Rebar.Methods.CenterlineCurves(rebar["Rebar"], false, false, false, "IncludeAllMultiplanarCurves", 4));
+Print("RebarBendData.HookAngle0", RebarBendData.HookAngle0(Rebar.Methods.GetBendData(rebar["Rebar"])["RebarBendData"]));
 
 static void Print<T>(string node, IDictionary<string, T> outputs)
 {

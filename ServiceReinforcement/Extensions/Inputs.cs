@@ -24,6 +24,14 @@ namespace CaribouReinforcement.Extensions
                 ?? throw new ArgumentException($"{name}: expected a {typeof(T).Name}, got a {element.GetType().Name}.", name);
         }
 
+        /// <summary>As GetElement, but null stays null (a missing hook).</summary>
+        public static T GetOptionalElement<T>(this Document doc, object input, string name) where T : Element =>
+            input == null ? null : doc.GetElement<T>(input, name);
+
+        /// <summary>An input that is not an element (bend data, an item) as the class it must be.</summary>
+        public static T Cast<T>(this object input, string name) where T : class =>
+            input as T ?? throw Unexpected(name, $"a {typeof(T).Name}", input);
+
         /// <summary>An element, an id or a whole number made an id; null is the invalid id.</summary>
         public static ElementId ToElementId(this Document doc, object input, string name) => input switch
         {

@@ -33,6 +33,9 @@ namespace Autodesk.Revit.DB
 
         public virtual string Name { get; set; } = "";
 
+        /// <summary>The group the element belongs to; the stand-in makes no groups.</summary>
+        public ElementId GroupId => ElementId.InvalidElementId;
+
         /// <summary>The elements that Revit deletes together with this one.</summary>
         internal virtual IEnumerable<Element> Dependents() => Enumerable.Empty<Element>();
 

@@ -1,4 +1,4 @@
-// Stand-in for Revit's RevitAPI.dll: views and the floor that hosts the bars.
+// Stand-in for Revit's RevitAPI.dll: 3D and plan views, and the floor that hosts the bars.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,6 +12,12 @@ namespace Autodesk.Revit.DB
     {
         public static View3D CreateIsometric(Document document, ElementId viewFamilyTypeId) =>
             document.Add(new View3D { Name = "{3D}" });
+    }
+
+    public class ViewPlan : View
+    {
+        public static ViewPlan Create(Document document, ElementId viewFamilyTypeId, ElementId levelId) =>
+            document.Add(new ViewPlan { Name = "Plan" });
     }
 
     public class Floor : Element

@@ -4,6 +4,7 @@ using System.Linq;
 using RevitServices.Persistence;
 using Xunit;
 using DB = Autodesk.Revit.DB;
+using Structure = Autodesk.Revit.DB.Structure;
 
 // The nodes read the current document from DocumentManager, one for the whole process.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,13 +13,14 @@ namespace CaribouReinforcement.Tests
 {
     /// <summary>
     /// Each test gets a new document, made current as Dynamo for Revit makes it, holding what a
-    /// model would: a floor 10 ft by 6 ft to host the bars and a 3D view.
+    /// model would: a floor 10 ft by 6 ft to host the bars, a 3D view and a bar type.
     /// </summary>
     public abstract class ModelTest
     {
         protected readonly DB.Document Doc = new DB.Document();
         protected readonly DB.Floor Floor;
         protected readonly DB.View3D View;
+        protected readonly Structure.RebarBarType BarType;
 
         protected ModelTest()
         {
@@ -26,6 +28,7 @@ namespace CaribouReinforcement.Tests
             Floor = Model(() => DB.Floor.Create(Doc, new List<DB.CurveLoop> { Rectangle(10, 6) },
                 DB.ElementId.InvalidElementId, DB.ElementId.InvalidElementId));
             View = Model(() => DB.View3D.CreateIsometric(Doc, DB.ElementId.InvalidElementId));
+            BarType = Model(() => Structure.RebarBarType.Create(Doc));
         }
 
         /// <summary>Adds what a model already holds, in a transaction of its own.</summary>

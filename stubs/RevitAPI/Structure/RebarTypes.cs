@@ -1,7 +1,19 @@
-// Stand-in for Revit's RevitAPI.dll: the hook and cover types, element types that keep what
-// they are created with.
+// Stand-in for Revit's RevitAPI.dll: the bar, hook and cover types, element types that keep
+// what they are given.
+
 namespace Autodesk.Revit.DB.Structure
 {
+    public class RebarBarType : ElementType
+    {
+        /// <summary>The nominal bar diameter, in feet; a new type starts at 10 mm.</summary>
+        public double BarNominalDiameter { get; set; } = 10 / 304.8;
+
+        /// <summary>The bend diameter of standard bars, in feet; a new type starts at 4 diameters.</summary>
+        public double StandardBendDiameter { get; set; } = 40 / 304.8;
+
+        public static RebarBarType Create(Document doc) => doc.Add(new RebarBarType { Name = "Bar" });
+    }
+
     public class RebarHookType : ElementType
     {
         /// <summary>The hook angle, in radians.</summary>
