@@ -9,6 +9,7 @@ using System.Linq;
 using RevitServices.Persistence;
 using DB = Autodesk.Revit.DB;
 using DS = Autodesk.DesignScript.Geometry;
+using Wrappers = BLSystemReinforcement.RevitWrappers;
 
 var doc = new DB.Document();
 DocumentManager.Instance.CurrentDBDocument = doc;
@@ -55,6 +56,25 @@ Print("Rebar.MethodsAccessors.SetLayoutAsMaximumSpacing(200 mm over 800 mm)",
     Rebar.MethodsAccessors.SetLayoutAsMaximumSpacing(rebar["Rebar"], 200, 800, true, true, true));
 Print("Rebar.Methods.CenterlineCurves(bar 4)", Rebar.Methods.CenterlineCurves(rebar["Rebar"], false, false, false, "IncludeAllMultiplanarCurves", 4));
 Print("RebarBendData.HookAngle0", RebarBendData.HookAngle0(Rebar.Methods.GetBendData(rebar["Rebar"])["RebarBendData"]));
+
+// A container on the floor with one item per bar of a curve loop collection, each item of the
+// bar's shape, then its items read back.
+Rebar.Methods.CreateFromCurves("Standard", barType, null, null, floor, DS.Vector.ByCoordinates(0, 1, 0),
+    new List<object> { DS.Line.ByStartPointEndPoint(DS.Point.ByCoordinates(0, 0, 0), DS.Point.ByCoordinates(3000, 0, 0)) }, "Left", "Left");
+var straightShape = RebarShape.ByName("Shape 02")["Shape"];
+var loops = CurveUtils.UtilsCurveLoopWrapperCollection.Create()["CurveLoopWrapperCollection"];
+foreach (var y in new[] { 500.0, 1000.0 })
+    CurveUtils.UtilsCurveLoopWrapperCollection.Append((Wrappers.CurveLoopWrapperCollection)loops,
+        (Wrappers.CurveLoopWrapper)CurveUtils.UtilsCurveLoopWrapper.FromDSCurves(new List<DS.Curve>
+        {
+            DS.Line.ByStartPointEndPoint(DS.Point.ByCoordinates(0, y, 0), DS.Point.ByCoordinates(3000, y, 0)),
+        })["CurveLoopWrapper"]);
+var container = RebarContainer.Quick.CreateFromHostCurveLoopCollectionAndShape(floor.Id, straightShape, barType, DS.Vector.ByCoordinates(0, 0, 1),
+    (Wrappers.CurveLoopWrapperCollection)loops);
+Print("RebarContainer.Quick.CreateFromHostCurveLoopCollectionAndShape", container);
+Print("RebarContainer.Properties.ItemsCount", RebarContainer.Properties.ItemsCount(container["RebarContainerId"]));
+var item = RebarContainer.Methods.GetRebarContainerItem(container["RebarContainerId"], 1)["RebarContainerItem"];
+Print("RebarContainerItem.Methods.ComputeDrivingCurve(item 1)", RebarContainerItem.Methods.ComputeDrivingCurve(item));
 
 static void Print<T>(string node, IDictionary<string, T> outputs)
 {

@@ -46,20 +46,18 @@ namespace RebarContainer
         /// Get the container mark
         /// </summary>
         /// <param name="RebarContainer"></param>
-        /// <returns name="RebarContainer"></returns>
+        /// <returns name="string"></returns>
         /// <search>
         /// RebarContainer.GetScheduleMark
         /// </search>
         [IsVisibleInDynamoLibrary(true)]
-        [MultiReturn(new[] { "RebarContainer" })]
+        [MultiReturn(new[] { "string" })]
         public static Dictionary<string, object> GetScheduleMark(
             object RebarContainer)
         {
-            ServiceRebarContainer.GetScheduleMark(Initializer.Document, RebarContainer);
-
             return new Dictionary<string, object>
             {
-                { "RebarContainer", RebarContainer }
+                { "string", ServiceRebarContainer.GetScheduleMark(Initializer.Document, RebarContainer) }
             };
         }
 

@@ -355,9 +355,8 @@ namespace RebarContainerItem
             Boolean includeFirstBar,
             Boolean includeLastBar)
         {
-            // The method called here is ServiceRebarContainerItem.SetLayoutAsMinimumClearSpacing,
-            // with the arguments in the same order as the node inputs.
-            ServiceRebarContainerItem.SetLayoutAsMinimumClearSpacing(CaribouReinforcement.System.Initializer.Document, RebarContainerItem, spacing, arrayLength, barsOnNormalSide, includeFirstBar, includeLastBar);
+            // The arguments go in the same order as the node inputs.
+            ServiceRebarContainerItem.SetLayoutAsMaximumSpacing(CaribouReinforcement.System.Initializer.Document, RebarContainerItem, spacing, arrayLength, barsOnNormalSide, includeFirstBar, includeLastBar);
             return new Dictionary<string, object>
             {
                 { "RebarContainerItem", RebarContainerItem }

@@ -93,8 +93,7 @@ namespace RebarContainerItem
         public static Dictionary<string, Object> GetPitch(
             Object RebarContainerItem)
         {
-            // The value exposed as the pitch comes from ServiceRebarContainerItem.GetMaxSpacing.
-            var Pitch = ServiceRebarContainerItem.GetMaxSpacing(CaribouReinforcement.System.Initializer.Document, RebarContainerItem);
+            var Pitch = ServiceRebarContainerItem.GetPitch(CaribouReinforcement.System.Initializer.Document, RebarContainerItem);
             return new Dictionary<string, object>
             {
                 { "double", Pitch }

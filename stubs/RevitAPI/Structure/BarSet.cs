@@ -17,11 +17,23 @@ namespace Autodesk.Revit.DB.Structure
             Normal = normal;
         }
 
+        /// <summary>A set from curves, with its style, hooks and hook orientations.</summary>
+        public static BarSet Hooked(Document doc, RebarStyle style, RebarBarType barType, RebarHookType startHook, RebarHookType endHook,
+            XYZ normal, IList<Curve> curves, RebarHookOrientation startHookOrient, RebarHookOrientation endHookOrient)
+        {
+            var bars = new BarSet(doc, barType.Id, curves, normal) { Style = style };
+            bars.HookTypeIds[0] = startHook?.Id ?? ElementId.InvalidElementId;
+            bars.HookTypeIds[1] = endHook?.Id ?? ElementId.InvalidElementId;
+            bars.HookOrientations[0] = startHookOrient;
+            bars.HookOrientations[1] = endHookOrient;
+            return bars;
+        }
+
         public Document Document { get; }
         public ElementId BarTypeId { get; set; }
         public RebarStyle Style { get; set; }
-        public ElementId[] HookTypeIds { get; } = { ElementId.InvalidElementId, ElementId.InvalidElementId };
-        public RebarHookOrientation[] HookOrientations { get; } = { RebarHookOrientation.Left, RebarHookOrientation.Left };
+        public ElementId[] HookTypeIds { get; private set; } = { ElementId.InvalidElementId, ElementId.InvalidElementId };
+        public RebarHookOrientation[] HookOrientations { get; private set; } = { RebarHookOrientation.Left, RebarHookOrientation.Left };
 
         /// <summary>The curves of the first bar; the others are these moved along the normal.</summary>
         public IList<Curve> DrivingCurves { get; }
@@ -42,6 +54,16 @@ namespace Autodesk.Revit.DB.Structure
         public string ScheduleMark { get; set; } = "";
 
         RebarBarType BarType => Document.GetElement(BarTypeId) as RebarBarType;
+
+        /// <summary>A set of its own, laid and hooked as this one, shown as new in every view.</summary>
+        public BarSet Copy()
+        {
+            var copy = (BarSet)MemberwiseClone();
+            copy.HookTypeIds = (ElementId[])HookTypeIds.Clone();
+            copy.HookOrientations = (RebarHookOrientation[])HookOrientations.Clone();
+            copy.Display = new ViewDisplay();
+            return copy;
+        }
 
         public RebarBendData GetBendData() => new RebarBendData(BarType,
             Document.GetElement(HookTypeIds[0]) as RebarHookType, Document.GetElement(HookTypeIds[1]) as RebarHookType,
@@ -131,7 +153,14 @@ namespace Autodesk.Revit.DB.Structure
             return Line.CreateBound(start, start + Direction * ArrayLength);
         }
 
-        public ViewDisplay Display { get; } = new ViewDisplay();
+        public ViewDisplay Display { get; private set; } = new ViewDisplay();
+
+        public void SetBarHiddenStatus(View view, int barIndex, bool hide)
+        {
+            if (barIndex < 0 || barIndex >= BarCount)
+                throw new ArgumentOutOfRangeException(nameof(barIndex), $"The set has {BarCount} bars.");
+            Display.SetBarHiddenStatus(view, barIndex, hide);
+        }
     }
 
     /// <summary>What each view shows of a set of bars, kept per view id.</summary>

@@ -94,23 +94,13 @@ namespace Autodesk.Revit.DB.Structure
                 throw new ArgumentException("The element can't host rebar.", nameof(host));
         }
 
-        static BarSet Set(Document doc, RebarStyle style, RebarBarType barType, RebarHookType startHook, RebarHookType endHook,
-            XYZ norm, IList<Curve> curves, RebarHookOrientation startHookOrient, RebarHookOrientation endHookOrient)
-        {
-            var bars = new BarSet(doc, barType.Id, curves, norm) { Style = style };
-            bars.HookTypeIds[0] = startHook?.Id ?? ElementId.InvalidElementId;
-            bars.HookTypeIds[1] = endHook?.Id ?? ElementId.InvalidElementId;
-            bars.HookOrientations[0] = startHookOrient;
-            bars.HookOrientations[1] = endHookOrient;
-            return bars;
-        }
 
         public static Rebar CreateFromCurves(Document doc, RebarStyle style, RebarBarType barType, RebarHookType startHook, RebarHookType endHook,
             Element host, XYZ norm, IList<Curve> curves, RebarHookOrientation startHookOrient, RebarHookOrientation endHookOrient,
             bool useExistingShapeIfPossible, bool createNewShape)
         {
             var shape = RebarShape.For(doc, curves, style, useExistingShapeIfPossible, createNewShape);
-            return Add(doc, barType, host, Set(doc, style, barType, startHook, endHook, norm, curves, startHookOrient, endHookOrient), shape);
+            return Add(doc, barType, host, BarSet.Hooked(doc, style, barType, startHook, endHook, norm, curves, startHookOrient, endHookOrient), shape);
         }
 
         public static Rebar CreateFromCurvesAndShape(Document doc, RebarShape rebarShape, RebarBarType barType, RebarHookType startHook, RebarHookType endHook,
@@ -118,7 +108,7 @@ namespace Autodesk.Revit.DB.Structure
         {
             if (curves.Count != rebarShape.Curves.Count)
                 throw new ArgumentException($"The shape has {rebarShape.Curves.Count} segments, the curves {curves.Count}.", nameof(curves));
-            return Add(doc, barType, host, Set(doc, rebarShape.RebarStyle, barType, startHook, endHook, norm, curves, startHookOrient, endHookOrient), rebarShape);
+            return Add(doc, barType, host, BarSet.Hooked(doc, rebarShape.RebarStyle, barType, startHook, endHook, norm, curves, startHookOrient, endHookOrient), rebarShape);
         }
 
         public static Rebar CreateFromRebarShape(Document doc, RebarShape rebarShape, RebarBarType barType, Element host, XYZ origin, XYZ xVec, XYZ yVec)
@@ -169,12 +159,7 @@ namespace Autodesk.Revit.DB.Structure
         public RebarPresentationMode GetPresentationMode(View dBView) => Bars.Display.GetPresentationMode(dBView);
         public void ClearPresentationMode(View dBView) => Bars.Display.ClearPresentationMode(dBView);
 
-        public void SetBarHiddenStatus(View view, int barIndex, bool hide)
-        {
-            if (barIndex < 0 || barIndex >= Bars.BarCount)
-                throw new ArgumentOutOfRangeException(nameof(barIndex), $"The set has {Bars.BarCount} bars.");
-            Bars.Display.SetBarHiddenStatus(view, barIndex, hide);
-        }
+        public void SetBarHiddenStatus(View view, int barIndex, bool hide) => Bars.SetBarHiddenStatus(view, barIndex, hide);
 
         public bool IsBarHidden(View view, int barIndex) => Bars.Display.IsBarHidden(view, barIndex);
         public void SetSolidInView(View3D view, bool solid) => Bars.Display.SetSolidInView(view, solid);
