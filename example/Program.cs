@@ -56,6 +56,23 @@ Print("Rebar.MethodsAccessors.SetLayoutAsMaximumSpacing(200 mm over 800 mm)",
 Print("Rebar.Methods.CenterlineCurves(bar 4)", Rebar.Methods.CenterlineCurves(rebar["Rebar"], false, false, false, "IncludeAllMultiplanarCurves", 4));
 Print("RebarBendData.HookAngle0", RebarBendData.HookAngle0(Rebar.Methods.GetBendData(rebar["Rebar"])["RebarBendData"]));
 
+// Area reinforcement on the floor's boundary (default type, major bars along X), its bars, and a
+// path reinforcement along the floor's front edge (mm).
+var area = AreaReinforcement.Methods.Create(floor, DS.Vector.ByCoordinates(1, 0, 0), barType, null);
+Print("AreaReinforcement.Methods.Create (host boundary, default type)", area);
+Print("AreaReinforcement.Methods.GetBoundaryCurves", AreaReinforcement.Methods.GetBoundaryCurves(area["AreaReinforcement"]));
+var barsInSystem = AreaReinforcement.Methods.GetRebarInSystem(area["AreaReinforcement"]);
+Print("AreaReinforcement.Methods.GetRebarInSystem", barsInSystem);
+var topMajor = ((IList)barsInSystem["RebarInSystem"])[0];
+Print("RebarInSystem.GetDistributionPath(top major)", RebarInSystem.GetDistributionPath(topMajor));
+Print("AreaReinforcement.Properties.AdditionalTopCoverOffset(25 mm)", AreaReinforcement.Properties.AdditionalTopCoverOffset(area["AreaReinforcement"], 25));
+Print("AreaReinforcement.Properties.AdditionalTopCoverOffset", AreaReinforcement.Properties.AdditionalTopCoverOffset(area["AreaReinforcement"]));
+var path = PathReinforcement.Methods.Create(floor, new List<object> { DS.Line.ByStartPointEndPoint(DS.Point.ByCoordinates(0, 0, 0), DS.Point.ByCoordinates(3000, 0, 0)) },
+    false, PathReinforcement.PathReinforcementType.CreateDefault()["PathReinforcementType"], barType, null, null);
+Print("PathReinforcement.Methods.Create", path);
+Print("PathReinforcement.Methods.GetRebarInSystem", PathReinforcement.Methods.GetRebarInSystem(path["PathReinforcement"]));
+Print("PathReinforcement.Methods.RemovePathReinforcementSystem", PathReinforcement.Methods.RemovePathReinforcementSystem(path["PathReinforcement"]));
+
 static void Print<T>(string node, IDictionary<string, T> outputs)
 {
     Console.WriteLine(node);

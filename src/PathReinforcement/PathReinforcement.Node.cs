@@ -106,14 +106,14 @@ namespace PathReinforcement
 
     public static class VisibilityMethods
     {
-        [MultiReturn(new[] { "double mm" })]
+        [MultiReturn(new[] { "PathReinforcement" })]
         [IsVisibleInDynamoLibrary(true)]
-        public static Dictionary<string, double> ClearPresentationMode(Object PathReinforcement, Object View)
+        public static Dictionary<string, Object> ClearPresentationMode(Object PathReinforcement, Object View)
         {
-            var res = ServicePathReinforcement.AdditionalOffset(Initializer.Document, PathReinforcement);
+            ServicePathReinforcement.ClearPresentationMode(Initializer.Document, PathReinforcement, View);
 
             return new(){
-                { "double mm", res }
+                { "PathReinforcement", PathReinforcement }
             };
         }
     }

@@ -88,6 +88,10 @@ namespace Autodesk.Revit.DB.Structure
             return doc.Add(new Rebar { Bars = bars, hostId = host.Id, shapeId = shape?.Id ?? ElementId.InvalidElementId, Name = barType.Name });
         }
 
+        /// <summary>A rebar that takes over bars another element laid (a system's, when it is removed).</summary>
+        internal static Rebar FromBars(BarSet bars, Element host, RebarShape shape) =>
+            Add(bars.Document, (RebarBarType)bars.Document.GetElement(bars.BarTypeId), host, bars, shape);
+
         internal static void RequireHost(Element host)
         {
             if (host is not Floor)

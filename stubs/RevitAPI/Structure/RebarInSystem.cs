@@ -1,0 +1,81 @@
+// Stand-in for Revit's RevitAPI.dll: the bars of an area or path reinforcement (RebarInSystem).
+// The system that owns them lays them (BarSet) and makes them; they forward to their bar set as
+// Rebar does. Removing the system hands each bar set to a new Rebar.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB.Structure
+{
+    public class RebarInSystem : Element
+    {
+        internal BarSet Bars { get; private set; }
+        ElementId hostId;
+
+        /// <summary>The shape a Rebar takes when the system is removed.</summary>
+        internal ElementId ShapeId { get; set; }
+
+        /// <summary>The AreaReinforcement or PathReinforcement that owns these bars.</summary>
+        public ElementId SystemId { get; private set; }
+
+        internal static RebarInSystem Create(Element system, Element host, BarSet bars, string name)
+        {
+            var shape = RebarShape.For(system.Document, bars.DrivingCurves, bars.Style, true, true);
+            return system.Document.Add(new RebarInSystem { Bars = bars, hostId = host.Id, ShapeId = shape.Id, SystemId = system.Id, Name = name });
+        }
+
+        /// <summary>The element of the id a system is made with, which must be of the class named.</summary>
+        internal static T Require<T>(Document doc, ElementId id, string name) where T : Element =>
+            doc.GetElement(id) as T ?? throw new ArgumentException($"{name} should refer to a {typeof(T).Name} element.", name);
+
+        /// <summary>Turns the system's bars into Rebar elements, deletes the system (and with it the
+        /// bars in it) and returns the new rebar ids.</summary>
+        internal static IList<ElementId> RemoveSystem(Document doc, Element system, IList<ElementId> rebarInSystemIds)
+        {
+            var rebars = rebarInSystemIds.Select(id => (RebarInSystem)doc.GetElement(id))
+                .Select(bars => Rebar.FromBars(bars.Bars, doc.GetElement(bars.hostId), doc.GetElement(bars.ShapeId) as RebarShape))
+                .ToList();
+            doc.Delete(system.Id);
+            return rebars.Select(r => r.Id).ToList();
+        }
+
+        public RebarBendData GetBendData() => Bars.GetBendData();
+
+        /// <summary>The centerline of the first bar, even when it is not included; the stand-in draws
+        /// no hooks or bend fillets, so the flags leave its straight segments as they are.</summary>
+        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius) =>
+            Bars.GetBarCurves(0);
+
+        /// <summary>A line from the origin along the direction and over the length of the set.</summary>
+        public Line GetDistributionPath()
+        {
+            var path = Bars.GetDistributionPath();
+            return Line.CreateBound(XYZ.Zero, path.GetEndPoint(1) - path.GetEndPoint(0));
+        }
+
+        public ElementId GetHookTypeId(int end) => end is 0 or 1
+            ? Bars.HookTypeIds[end]
+            : throw new ArgumentOutOfRangeException(nameof(end), "end must be 0 or 1.");
+
+        public int NumberOfBarPositions => Bars.BarCount;
+        public bool DoesBarExistAtPosition(int barPosition) => Bars.DoesBarExistAtPosition(barPosition);
+        public string ScheduleMark { get => Bars.ScheduleMark; set => Bars.ScheduleMark = value; }
+
+        public void SetPresentationMode(View dBView, RebarPresentationMode presentationMode) => Bars.Display.SetPresentationMode(dBView, presentationMode);
+        public RebarPresentationMode GetPresentationMode(View dBView) => Bars.Display.GetPresentationMode(dBView);
+        public void ClearPresentationMode(View dBView) => Bars.Display.ClearPresentationMode(dBView);
+
+        public void SetBarHiddenStatus(View view, int barIndex, bool hide)
+        {
+            if (barIndex < 0 || barIndex >= Bars.BarCount)
+                throw new ArgumentOutOfRangeException(nameof(barIndex), $"The set has {Bars.BarCount} bars.");
+            Bars.Display.SetBarHiddenStatus(view, barIndex, hide);
+        }
+
+        public bool IsBarHidden(View view, int barIndex) => Bars.Display.IsBarHidden(view, barIndex);
+        public void SetSolidInView(View3D view, bool solid) => Bars.Display.SetSolidInView(view, solid);
+        public bool IsSolidInView(View3D view) => Bars.Display.IsSolidInView(view);
+        public void SetUnobscuredInView(View view, bool unobscured) => Bars.Display.SetUnobscuredInView(view, unobscured);
+        public bool IsUnobscuredInView(View view) => Bars.Display.IsUnobscuredInView(view);
+    }
+}
