@@ -18,8 +18,7 @@ namespace ServiceReinforcement
         /// <summary>A container of the document's container type, made by default when it has none.</summary>
         public static RebarContainer Create(Document doc, object hostElementId) =>
             doc.InTransaction(() => Create(doc, hostElementId,
-                new FilteredElementCollector(doc).OfClass(typeof(RebarContainerType)).FirstOrDefault()?.Id
-                ?? RebarContainerType.CreateDefaultRebarContainerType(doc)));
+                doc.TypeIdOrDefault<RebarContainerType>(null, "rebarContainerType", RebarContainerType.CreateDefaultRebarContainerType)));
 
         public static RebarContainer Create(Document doc, object hostElementId, object rebarContainerTypeId) =>
             doc.InTransaction(() => RebarContainer.Create(doc,

@@ -32,6 +32,12 @@ namespace CaribouReinforcement.Extensions
         public static T Cast<T>(this object input, string name) where T : class =>
             input as T ?? throw Unexpected(name, $"a {typeof(T).Name}", input);
 
+        /// <summary>The type given; when none is, the document's first of the class, or a default one made now.</summary>
+        public static ElementId TypeIdOrDefault<T>(this Document doc, object input, string name, Func<Document, ElementId> createDefault) where T : ElementType =>
+            input != null
+                ? doc.GetElement<T>(input, name).Id
+                : new FilteredElementCollector(doc).OfClass(typeof(T)).Select(t => t.Id).FirstOrDefault() ?? createDefault(doc);
+
         /// <summary>An element, an id or a whole number made an id; null is the invalid id.</summary>
         public static ElementId ToElementId(this Document doc, object input, string name) => input switch
         {

@@ -146,12 +146,8 @@ namespace Autodesk.Revit.DB.Structure
             return DrivingCurves.Select(c => c.CreateTransformed(move)).ToList();
         }
 
-        /// <summary>The line from the start of the driving curves along the normal, as long as the set.</summary>
-        public Line GetDistributionPath()
-        {
-            var start = DrivingCurves[0].GetEndPoint(0);
-            return Line.CreateBound(start, start + Direction * ArrayLength);
-        }
+        /// <summary>As Revit gives it: a line from the origin along the set's direction, as long as the set.</summary>
+        public Line GetDistributionPath() => Line.CreateBound(XYZ.Zero, Direction * ArrayLength);
 
         public ViewDisplay Display { get; private set; } = new ViewDisplay();
 
