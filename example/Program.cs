@@ -37,6 +37,17 @@ var coverType = RebarCoverType.Create("Cover 25", 0.082);
 Print("RebarCoverType.Create(\"Cover 25\", 0.082)", coverType);
 Print("RebarCoverType.GetCoverDistance", RebarCoverType.GetCoverDistance(coverType["RebarCoverType"]));
 
+var fabricAreaType = Fabrics.FabricArea.FabricAreaType.CreateDefault();
+Print("FabricAreaType.CreateDefault", fabricAreaType);
+var fabricSheetType = Fabrics.FabricSheetType.Methods.CreateDefault();
+Print("FabricSheetType.CreateDefault", fabricSheetType);
+Print("FabricSheetType.OverallLength", Fabrics.FabricSheetType.Properties.OverallLength(fabricSheetType["FabricSheetType"]));
+Print("FabricSheetType.OverallWidth", Fabrics.FabricSheetType.Properties.OverallWidth(fabricSheetType["FabricSheetType"]));
+var fabricArea = Fabrics.FabricArea.Methods.Create(floor, Autodesk.DesignScript.Geometry.Vector.ByCoordinates(1, 0, 0),
+    fabricAreaType["FabricAreaType"], fabricSheetType["FabricSheetType"]);
+Print("FabricArea.Create(floor, X, ...)", fabricArea);
+Print("FabricArea.GetFabricSheets", Fabrics.FabricArea.Methods.GetFabricSheets(fabricArea["FabricArea"]));
+
 static void Print<T>(string node, IDictionary<string, T> outputs)
 {
     Console.WriteLine(node);

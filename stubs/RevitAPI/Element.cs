@@ -33,6 +33,11 @@ namespace Autodesk.Revit.DB
 
         public virtual string Name { get; set; } = "";
 
+        /// <summary>The id of the element's type; the invalid id where it has none.</summary>
+        public ElementId GetTypeId() => TypeId ?? ElementId.InvalidElementId;
+
+        internal ElementId TypeId { get; set; }
+
         /// <summary>The elements that Revit deletes together with this one.</summary>
         internal virtual IEnumerable<Element> Dependents() => Enumerable.Empty<Element>();
 
