@@ -20,6 +20,10 @@ namespace Autodesk.Revit.DB
         public Element GetElement(ElementId id) =>
             id != null && elements.TryGetValue(id.Value, out var element) ? element : null;
 
+        /// <summary>The element of the id a Revit call is given, which must be of the class named.</summary>
+        internal T Require<T>(ElementId id, string name) where T : Element =>
+            GetElement(id) as T ?? throw new ArgumentException($"{name} should refer to a {typeof(T).Name} element.", name);
+
         /// <summary>Deletes the element and those that depend on it; returns every deleted id.</summary>
         public ICollection<ElementId> Delete(ElementId elementId)
         {

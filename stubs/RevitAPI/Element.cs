@@ -36,6 +36,11 @@ namespace Autodesk.Revit.DB
         /// <summary>The group the element belongs to; the stand-in makes no groups.</summary>
         public ElementId GroupId => ElementId.InvalidElementId;
 
+        /// <summary>The id of the element's type; the invalid id where it has none.</summary>
+        public ElementId GetTypeId() => TypeId ?? ElementId.InvalidElementId;
+
+        internal ElementId TypeId { get; set; }
+
         /// <summary>The elements that Revit deletes together with this one.</summary>
         internal virtual IEnumerable<Element> Dependents() => Enumerable.Empty<Element>();
 

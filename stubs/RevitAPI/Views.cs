@@ -1,4 +1,5 @@
 // Stand-in for Revit's RevitAPI.dll: 3D and plan views, and the floor that hosts the bars.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -24,6 +25,10 @@ namespace Autodesk.Revit.DB
     {
         /// <summary>The boundary the floor was drawn with; reinforcement takes it as its own.</summary>
         internal IList<CurveLoop> Profile { get; private set; }
+
+        /// <summary>The host of reinforcement, which in the stand-in is always a floor.</summary>
+        internal static Floor Host(Element host, string name) =>
+            host as Floor ?? throw new ArgumentException("The element can't host reinforcement.", name);
 
         public static Floor Create(Document document, IList<CurveLoop> profile, ElementId floorTypeId, ElementId levelId) =>
             document.Add(new Floor { Profile = profile.ToList(), Name = "Floor" });

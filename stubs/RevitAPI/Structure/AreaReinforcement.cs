@@ -34,7 +34,6 @@ namespace Autodesk.Revit.DB.Structure
         /// Top/Bottom Major/Minor Spacing parameters).</summary>
         internal const double LayerSpacing = 1;
 
-        ElementId typeId;
         IList<ElementId> boundaryCurveIds;
         IList<ElementId> rebarInSystemIds;
 
@@ -42,18 +41,17 @@ namespace Autodesk.Revit.DB.Structure
         public static AreaReinforcement Create(Document document, Element hostElement, XYZ majorDirection,
             ElementId areaReinforcementTypeId, ElementId rebarBarTypeId, ElementId rebarHookTypeId)
         {
-            Rebar.RequireHost(hostElement);
-            return Create(document, hostElement, ((Floor)hostElement).Profile[0].ToList(), majorDirection, areaReinforcementTypeId, rebarBarTypeId, rebarHookTypeId);
+            return Create(document, hostElement, Floor.Host(hostElement, nameof(hostElement)).Profile[0].ToList(), majorDirection, areaReinforcementTypeId, rebarBarTypeId, rebarHookTypeId);
         }
 
         public static AreaReinforcement Create(Document document, Element hostElement, IList<Curve> curveArray, XYZ majorDirection,
             ElementId areaReinforcementTypeId, ElementId rebarBarTypeId, ElementId rebarHookTypeId)
         {
-            Rebar.RequireHost(hostElement);
-            RebarInSystem.Require<AreaReinforcementType>(document, areaReinforcementTypeId, nameof(areaReinforcementTypeId));
-            RebarInSystem.Require<RebarBarType>(document, rebarBarTypeId, nameof(rebarBarTypeId));
+            Floor.Host(hostElement, nameof(hostElement));
+            document.Require<AreaReinforcementType>(areaReinforcementTypeId, nameof(areaReinforcementTypeId));
+            document.Require<RebarBarType>(rebarBarTypeId, nameof(rebarBarTypeId));
             if (rebarHookTypeId != ElementId.InvalidElementId)
-                RebarInSystem.Require<RebarHookType>(document, rebarHookTypeId, nameof(rebarHookTypeId));
+                document.Require<RebarHookType>(rebarHookTypeId, nameof(rebarHookTypeId));
             if (curveArray.Count == 0)
                 throw new ArgumentException("The boundary needs at least one curve.", nameof(curveArray));
 
@@ -68,7 +66,7 @@ namespace Autodesk.Revit.DB.Structure
             var points = curveArray.SelectMany(c => new[] { c.GetEndPoint(0), c.GetEndPoint(1) }).ToList();
             if (new[] { major, minor }.Any(d => points.Max(p => p.DotProduct(d)) - points.Min(p => p.DotProduct(d)) < 1e-9))
                 throw new ArgumentException("The boundary encloses no area.", nameof(curveArray));
-            var area = document.Add(new AreaReinforcement { typeId = areaReinforcementTypeId, Name = "Area Reinforcement" });
+            var area = document.Add(new AreaReinforcement { TypeId = areaReinforcementTypeId, Name = "Area Reinforcement" });
             area.boundaryCurveIds = curveArray.Select(c => AreaReinforcementCurve.Create(document, c).Id).ToList();
             var layers = new[] { ("Top Major", major, minor), ("Top Minor", minor, major), ("Bottom Major", major, minor), ("Bottom Minor", minor, major) };
             area.rebarInSystemIds = layers.Select(layer =>
@@ -93,7 +91,7 @@ namespace Autodesk.Revit.DB.Structure
             return bars;
         }
 
-        public AreaReinforcementType AreaReinforcementType => Document.GetElement(typeId) as AreaReinforcementType;
+        public AreaReinforcementType AreaReinforcementType => Document.GetElement(TypeId) as AreaReinforcementType;
 
         public IList<ElementId> GetBoundaryCurveIds() => boundaryCurveIds.ToList();
 

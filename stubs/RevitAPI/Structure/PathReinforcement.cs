@@ -37,7 +37,6 @@ namespace Autodesk.Revit.DB.Structure
         /// <summary>The length of the primary bars, in feet (Revit's Primary Bar - Length parameter).</summary>
         internal const double PrimaryBarLength = 2;
 
-        ElementId typeId;
         IList<ElementId> curveElementIds;
         IList<ElementId> rebarInSystemIds;
         ElementId primaryBarShapeId;
@@ -48,12 +47,12 @@ namespace Autodesk.Revit.DB.Structure
         public static PathReinforcement Create(Document document, Element hostElement, IList<Curve> curveArray, bool flip,
             ElementId pathReinforcementTypeId, ElementId rebarBarTypeId, ElementId startRebarHookTypeId, ElementId endRebarHookTypeId)
         {
-            Rebar.RequireHost(hostElement);
-            RebarInSystem.Require<PathReinforcementType>(document, pathReinforcementTypeId, nameof(pathReinforcementTypeId));
-            RebarInSystem.Require<RebarBarType>(document, rebarBarTypeId, nameof(rebarBarTypeId));
+            Floor.Host(hostElement, nameof(hostElement));
+            document.Require<PathReinforcementType>(pathReinforcementTypeId, nameof(pathReinforcementTypeId));
+            document.Require<RebarBarType>(rebarBarTypeId, nameof(rebarBarTypeId));
             foreach (var (hookId, name) in new[] { (startRebarHookTypeId, nameof(startRebarHookTypeId)), (endRebarHookTypeId, nameof(endRebarHookTypeId)) })
                 if (hookId != ElementId.InvalidElementId)
-                    RebarInSystem.Require<RebarHookType>(document, hookId, name);
+                    document.Require<RebarHookType>(hookId, name);
             if (curveArray.Count == 0)
                 throw new ArgumentException("The path needs at least one curve.", nameof(curveArray));
 
@@ -65,7 +64,7 @@ namespace Autodesk.Revit.DB.Structure
             bars.HookTypeIds[1] = endRebarHookTypeId;
             bars.SetLayoutAsMaximumSpacing(Spacing, curveArray.Sum(c => c.Length), true, true, true);
 
-            var path = document.Add(new PathReinforcement { typeId = pathReinforcementTypeId, Name = "Path Reinforcement" });
+            var path = document.Add(new PathReinforcement { TypeId = pathReinforcementTypeId, Name = "Path Reinforcement" });
             path.curveElementIds = curveArray.Select(c => ModelCurve.Create(document, c).Id).ToList();
             var primary = RebarInSystem.Create(path, hostElement, bars, "Primary Bars");
             path.rebarInSystemIds = new List<ElementId> { primary.Id };
@@ -73,7 +72,7 @@ namespace Autodesk.Revit.DB.Structure
             return path;
         }
 
-        public PathReinforcementType PathReinforcementType => Document.GetElement(typeId) as PathReinforcementType;
+        public PathReinforcementType PathReinforcementType => Document.GetElement(TypeId) as PathReinforcementType;
 
         public IList<ElementId> GetCurveElementIds() => curveElementIds.ToList();
 
@@ -88,7 +87,7 @@ namespace Autodesk.Revit.DB.Structure
             get => primaryBarShapeId;
             set
             {
-                primaryBarShapeId = RebarInSystem.Require<RebarShape>(Document, value, "shapeId").Id;
+                primaryBarShapeId = Document.Require<RebarShape>(value, "shapeId").Id;
                 foreach (var id in rebarInSystemIds)
                     ((RebarInSystem)Document.GetElement(id)).ShapeId = primaryBarShapeId;
             }
@@ -99,7 +98,7 @@ namespace Autodesk.Revit.DB.Structure
         public ElementId AlternatingBarShapeId
         {
             get => alternatingBarShapeId;
-            set => alternatingBarShapeId = RebarInSystem.Require<RebarShape>(Document, value, "shapeId").Id;
+            set => alternatingBarShapeId = Document.Require<RebarShape>(value, "shapeId").Id;
         }
 
         /// <summary>Deletes the path reinforcement and turns its bars into Rebar elements; returns their ids.</summary>

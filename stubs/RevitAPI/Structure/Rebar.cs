@@ -84,7 +84,7 @@ namespace Autodesk.Revit.DB.Structure
 
         static Rebar Add(Document doc, RebarBarType barType, Element host, BarSet bars, RebarShape shape)
         {
-            RequireHost(host);
+            Floor.Host(host, nameof(host));
             return doc.Add(new Rebar { Bars = bars, hostId = host.Id, shapeId = shape?.Id ?? ElementId.InvalidElementId, Name = barType.Name });
         }
 
@@ -92,11 +92,6 @@ namespace Autodesk.Revit.DB.Structure
         internal static Rebar FromBars(BarSet bars, Element host, RebarShape shape) =>
             Add(bars.Document, (RebarBarType)bars.Document.GetElement(bars.BarTypeId), host, bars, shape);
 
-        internal static void RequireHost(Element host)
-        {
-            if (host is not Floor)
-                throw new ArgumentException("The element can't host rebar.", nameof(host));
-        }
 
 
         public static Rebar CreateFromCurves(Document doc, RebarStyle style, RebarBarType barType, RebarHookType startHook, RebarHookType endHook,

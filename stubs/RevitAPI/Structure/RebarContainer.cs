@@ -19,17 +19,13 @@ namespace Autodesk.Revit.DB.Structure
         readonly List<RebarContainerItem> items = new List<RebarContainerItem>();
         readonly HashSet<(ElementId View, RebarContainerItem Item)> hidden = new HashSet<(ElementId, RebarContainerItem)>();
         readonly ViewDisplay display = new ViewDisplay();
-        ElementId typeId;
 
         public static RebarContainer Create(Document aDoc, Element hostElement, ElementId rebarContainerTypeId)
         {
-            Rebar.RequireHost(hostElement);
-            if (aDoc.GetElement(rebarContainerTypeId) is not RebarContainerType)
-                throw new ArgumentException("The id is no rebar container type.", nameof(rebarContainerTypeId));
-            return aDoc.Add(new RebarContainer { typeId = rebarContainerTypeId, Name = "Rebar Container" });
+            Floor.Host(hostElement, nameof(hostElement));
+            aDoc.Require<RebarContainerType>(rebarContainerTypeId, nameof(rebarContainerTypeId));
+            return aDoc.Add(new RebarContainer { TypeId = rebarContainerTypeId, Name = "Rebar Container" });
         }
-
-        public ElementId GetTypeId() => typeId;
 
         public int ItemsCount => items.Count;
 

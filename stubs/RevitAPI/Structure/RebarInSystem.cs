@@ -24,10 +24,6 @@ namespace Autodesk.Revit.DB.Structure
             return system.Document.Add(new RebarInSystem { Bars = bars, hostId = host.Id, ShapeId = shape.Id, SystemId = system.Id, Name = name });
         }
 
-        /// <summary>The element of the id a system is made with, which must be of the class named.</summary>
-        internal static T Require<T>(Document doc, ElementId id, string name) where T : Element =>
-            doc.GetElement(id) as T ?? throw new ArgumentException($"{name} should refer to a {typeof(T).Name} element.", name);
-
         /// <summary>Turns the system's bars into Rebar elements, deletes the system (and with it the
         /// bars in it) and returns the new rebar ids.</summary>
         internal static IList<ElementId> RemoveSystem(Document doc, Element system, IList<ElementId> rebarInSystemIds)
