@@ -20,12 +20,7 @@ namespace ServiceReinforcement
         public static FabricWireItem GetWireItem(Document doc, object fabricSheetType, int wireIndex, object wireDistributionDirection)
         {
             var type = Type(doc, fabricSheetType);
-            var direction = wireDistributionDirection.ToEnum<WireDistributionDirection>(nameof(wireDistributionDirection));
-            var count = direction == WireDistributionDirection.Major ? type.MajorNumberOfWires : type.MinorNumberOfWires;
-            if (wireIndex < 0 || wireIndex >= count)
-                throw new ArgumentOutOfRangeException(nameof(wireIndex), wireIndex,
-                    $"{nameof(wireIndex)}: the sheet type has {count} {direction} wires, numbered from 0.");
-            return type.GetWireItem(wireIndex, direction);
+            return type.GetWireItem(wireIndex, wireDistributionDirection.ToEnum<WireDistributionDirection>(nameof(wireDistributionDirection)));
         }
 
         public static void SetMajorLayoutAsActualSpacing(Document doc, object fabricSheetType, double overallWidth, double minorStartOverhang, double spacing) =>

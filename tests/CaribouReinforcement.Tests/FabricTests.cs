@@ -207,7 +207,7 @@ namespace CaribouReinforcement.Tests
             var custom = CustomType().Type;
             Assert.NotNull(ServiceFabricSheetType.GetWireItem(Doc, custom, 1, "Major"));
             foreach (var (index, direction) in new[] { (2, "Major"), (3, "Minor"), (-1, "Minor") })
-                Assert.Equal("wireIndex", Assert.Throws<ArgumentOutOfRangeException>(() => ServiceFabricSheetType.GetWireItem(Doc, custom, index, direction)).ParamName);
+                Assert.Equal("wireIndex", Assert.Throws<ArgumentException>(() => ServiceFabricSheetType.GetWireItem(Doc, custom, index, direction)).ParamName);
             // In range, but a standard type has no wire items: Revit refuses.
             Assert.Throws<InvalidOperationException>(() => ServiceFabricSheetType.GetWireItem(Doc, DefaultSheetType(), 0, 0));
         }
