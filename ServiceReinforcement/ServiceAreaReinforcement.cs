@@ -15,7 +15,7 @@ namespace ServiceReinforcement
             doc.GetElement<AreaReinforcement>(areaReinforcement, "AreaReinforcement");
 
         static List<RebarInSystem> Bars(Document doc, object areaReinforcement) =>
-            Get(doc, areaReinforcement).GetRebarInSystemIds().Select(id => (RebarInSystem)doc.GetElement(id)).ToList();
+            ServiceRebarInSystem.OfSystem(doc, Get(doc, areaReinforcement).GetRebarInSystemIds());
 
         /// <summary>On the host's boundary, with the type given.</summary>
         public static AreaReinforcement Create(Document doc, object hostElement, object majorDirection, object areaReinforcementType,
@@ -60,18 +60,12 @@ namespace ServiceReinforcement
             doc.InTransaction(() => AreaReinforcement.RemoveAreaReinforcementSystem(doc, Get(doc, areaReinforcement)));
 
         /// <summary>Shows every bar of the system solid, or not, in the 3D view.</summary>
-        public static void SetSolidInView(Document doc, object areaReinforcement, object view3d, bool solid)
-        {
-            var view = doc.GetElement<View3D>(view3d, nameof(view3d));
-            doc.InTransaction(() => Bars(doc, areaReinforcement).ForEach(bars => bars.SetSolidInView(view, solid)));
-        }
+        public static void SetSolidInView(Document doc, object areaReinforcement, object view3d, bool solid) =>
+            ServiceRebarInSystem.SetSolidInViewForAll(doc, Get(doc, areaReinforcement).GetRebarInSystemIds(), view3d, solid);
 
         /// <summary>Shows every bar of the system unobscured, or not, in the view.</summary>
-        public static void SetUnobscuredInView(Document doc, object areaReinforcement, object view, bool unobscured)
-        {
-            var dbView = doc.GetElement<View>(view, nameof(view));
-            doc.InTransaction(() => Bars(doc, areaReinforcement).ForEach(bars => bars.SetUnobscuredInView(dbView, unobscured)));
-        }
+        public static void SetUnobscuredInView(Document doc, object areaReinforcement, object view, bool unobscured) =>
+            ServiceRebarInSystem.SetUnobscuredInViewForAll(doc, Get(doc, areaReinforcement).GetRebarInSystemIds(), view, unobscured);
 
         public static double AdditionalBottomCoverOffset(Document doc, object areaReinforcement) =>
             Get(doc, areaReinforcement).AdditionalBottomCoverOffset.ToMillimetres();

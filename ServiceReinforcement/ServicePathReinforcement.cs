@@ -15,7 +15,7 @@ namespace ServiceReinforcement
             doc.GetElement<PathReinforcement>(pathReinforcement, "PathReinforcement");
 
         static List<RebarInSystem> Bars(Document doc, object pathReinforcement) =>
-            Get(doc, pathReinforcement).GetRebarInSystemIds().Select(id => (RebarInSystem)doc.GetElement(id)).ToList();
+            ServiceRebarInSystem.OfSystem(doc, Get(doc, pathReinforcement).GetRebarInSystemIds());
 
         static ElementId HookId(Document doc, object hookType, string name) =>
             doc.GetOptionalElement<RebarHookType>(hookType, name)?.Id ?? ElementId.InvalidElementId;
@@ -45,18 +45,12 @@ namespace ServiceReinforcement
             doc.InTransaction(() => PathReinforcement.RemovePathReinforcementSystem(doc, Get(doc, pathReinforcement)));
 
         /// <summary>Shows every bar of the system solid, or not, in the 3D view.</summary>
-        public static void SetSolidInView(Document doc, object pathReinforcement, object view3d, bool solid)
-        {
-            var view = doc.GetElement<View3D>(view3d, nameof(view3d));
-            doc.InTransaction(() => Bars(doc, pathReinforcement).ForEach(bars => bars.SetSolidInView(view, solid)));
-        }
+        public static void SetSolidInView(Document doc, object pathReinforcement, object view3d, bool solid) =>
+            ServiceRebarInSystem.SetSolidInViewForAll(doc, Get(doc, pathReinforcement).GetRebarInSystemIds(), view3d, solid);
 
         /// <summary>Shows every bar of the system unobscured, or not, in the view.</summary>
-        public static void SetUnobscuredInView(Document doc, object pathReinforcement, object view, bool unobscured)
-        {
-            var dbView = doc.GetElement<View>(view, nameof(view));
-            doc.InTransaction(() => Bars(doc, pathReinforcement).ForEach(bars => bars.SetUnobscuredInView(dbView, unobscured)));
-        }
+        public static void SetUnobscuredInView(Document doc, object pathReinforcement, object view, bool unobscured) =>
+            ServiceRebarInSystem.SetUnobscuredInViewForAll(doc, Get(doc, pathReinforcement).GetRebarInSystemIds(), view, unobscured);
 
         /// <summary>Clears the presentation mode of every bar of the system in the view.</summary>
         public static void ClearPresentationMode(Document doc, object pathReinforcement, object view)

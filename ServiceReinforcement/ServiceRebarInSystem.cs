@@ -13,6 +13,24 @@ namespace ServiceReinforcement
     {
         static RebarInSystem Get(Document doc, object rebarInSystem) => doc.GetElement<RebarInSystem>(rebarInSystem, "RebarInSystem");
 
+        /// <summary>The bars of an area or path reinforcement, from its ids.</summary>
+        internal static List<RebarInSystem> OfSystem(Document doc, IEnumerable<ElementId> rebarInSystemIds) =>
+            rebarInSystemIds.Select(id => (RebarInSystem)doc.GetElement(id)).ToList();
+
+        /// <summary>Shows every bar of a system solid, or not, in the 3D view.</summary>
+        internal static void SetSolidInViewForAll(Document doc, IEnumerable<ElementId> rebarInSystemIds, object view3d, bool solid)
+        {
+            var view = doc.GetElement<View3D>(view3d, nameof(view3d));
+            doc.InTransaction(() => OfSystem(doc, rebarInSystemIds).ForEach(bars => bars.SetSolidInView(view, solid)));
+        }
+
+        /// <summary>Shows every bar of a system unobscured, or not, in the view.</summary>
+        internal static void SetUnobscuredInViewForAll(Document doc, IEnumerable<ElementId> rebarInSystemIds, object view, bool unobscured)
+        {
+            var dbView = doc.GetElement<View>(view, nameof(view));
+            doc.InTransaction(() => OfSystem(doc, rebarInSystemIds).ForEach(bars => bars.SetUnobscuredInView(dbView, unobscured)));
+        }
+
         public static bool DoesBarExistAtPosition(Document doc, object rebarInSystem, int barPosition) =>
             Get(doc, rebarInSystem).DoesBarExistAtPosition(barPosition);
 
