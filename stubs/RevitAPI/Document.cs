@@ -84,8 +84,6 @@ namespace Autodesk.Revit.DB
 
         public string Name { get; }
 
-        public TransactionStatus GetStatus() => status;
-
         public TransactionStatus Start()
         {
             if (document.IsModifiable)

@@ -48,8 +48,6 @@ namespace Autodesk.Revit.DB
 
     public class Transform
     {
-        public static Transform Identity => new Transform();
-
         public XYZ Origin { get; set; } = XYZ.Zero;
         public XYZ BasisX { get; set; } = XYZ.BasisX;
         public XYZ BasisY { get; set; } = XYZ.BasisY;

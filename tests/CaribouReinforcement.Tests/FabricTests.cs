@@ -103,6 +103,9 @@ namespace CaribouReinforcement.Tests
             SameCurves(Profile(0, 0, 3, 0, 3, 1), Out<CurveLoopWrapper>(Sheet.Methods.GetBendProfileWithFillets(bent)));
             Sheet.Properties.BentFabricLongitudinalCutLength(bent, 600);
             Assert.Equal(600, Out<double>(Sheet.Properties.BentFabricLongitudinalCutLength(bent)), 9);
+            // Each major wire now follows the first 600 mm of the profile only.
+            Assert.Equal(Enumerable.Repeat(600.0, type.MajorNumberOfWires),
+                Out<IList<DS.Curve>>(Sheet.Methods.GetWireCenterlines(bent, "Major")).Select(w => Math.Round(w.Length, 6)));
         }
 
         [Fact]
@@ -131,6 +134,7 @@ namespace CaribouReinforcement.Tests
             Assert.Equal(new double[] { 6, 360, 100, 100, 2000 }, Minor());
             Types.SetMinorLayoutAsNumberWithSpacing(type, 2000, 50, 3, 500);
             Assert.Equal(new double[] { 3, 500, 50, 950, 2000 }, Minor());
+            Assert.Equal("number", Assert.Throws<ArgumentOutOfRangeException>(() => Types.SetMajorLayoutAsFixedNumber(type, 1000, 100, 100, 1)).ParamName);
 
             // A wire's cross-section over the spacing, in mm²/mm.
             var diameter = ((Structure.FabricWireType)Doc.GetElement(((Structure.FabricSheetType)type).MajorDirectionWireType)).WireDiameter * Mm;
@@ -144,6 +148,8 @@ namespace CaribouReinforcement.Tests
             var custom = CustomType();
             Assert.True(Out<bool>(Types.IsCustom(custom.Type, 0)));
             Assert.Same(custom.Minor[1], Out<object>(Types.GetWireItem(custom.Type, 1, "Minor")));
+            // Two 8 mm major wires across the custom type's 457.2 mm.
+            Assert.Equal(Math.Round(2 * Math.PI * 8 * 8 / 4 / 457.2, 9), Math.Round(Out<double>(TypeOf.MajorReinforcementArea(custom.Type)), 9));
         }
 
         [Fact]

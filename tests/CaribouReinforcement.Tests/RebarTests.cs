@@ -26,6 +26,10 @@ namespace CaribouReinforcement.Tests
             LBar();
             Rebar.Methods.CreateFromCurves("Standard", BarType, null, null, Floor, Up, new List<object> { DSLine(P(0, 0), P(1000, 0)) }, "Left", "Left");
             LBar();
+            // A bar refused for its host, or given no curves, adds no shape.
+            var threeLines = new List<object> { DSLine(P(0, 0), P(1000, 0)), DSLine(P(1000, 0), P(1000, 1000)), DSLine(P(1000, 1000), P(0, 1000)) };
+            Assert.Equal("host", Assert.Throws<ArgumentException>(() => Rebar.Methods.CreateFromCurves("Standard", BarType, null, null, View, Up, threeLines, "Left", "Left")).ParamName);
+            Assert.Equal("curves", Assert.Throws<ArgumentException>(() => Rebar.Methods.CreateFromCurves("Standard", BarType, null, null, Floor, Up, new List<object>(), "Left", "Left")).ParamName);
             var all = RebarShape.AllShapes();
             var shapes = ((IList<DB.Element>)all["AllShapes"]).ToList();
             var names = (List<string>)all["Names"];

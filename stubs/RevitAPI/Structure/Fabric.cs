@@ -179,8 +179,9 @@ namespace Autodesk.Revit.DB.Structure
             GetWireCenterlines(WireDistributionDirection.Major).Concat(GetWireCenterlines(WireDistributionDirection.Minor)).ToList();
 
         /// <summary>The wires the type lays. Flat, the major wires run along the sheet's X and lie
-        /// across its Y, the minor wires the other way. Bent, the major wires follow the profile,
-        /// moved across it, and the minor wires run straight across it from points along it.</summary>
+        /// across its Y, the minor wires the other way. Bent, the major wires follow the profile as
+        /// far as the cut length, moved across it, and the minor wires run straight across it from
+        /// points along it.</summary>
         public IList<Curve> GetWireCenterlines(WireDistributionDirection wireDirection)
         {
             if (!Enum.IsDefined(wireDirection))
@@ -197,9 +198,9 @@ namespace Autodesk.Revit.DB.Structure
             var normal = Fabric.Normal(bendProfile) ?? XYZ.BasisZ.CrossProduct(direction).Normalize();
             if (normal.GetLength() < 1e-9)
                 normal = XYZ.BasisY;
-            if (major)
-                return wires.SelectMany(w => bendProfile.Select(c => c.CreateTransformed(Transform.CreateTranslation(normal * w.Across)))).ToList();
             var reach = cutLength > 0 ? Math.Min(cutLength, bendProfile.GetExactLength()) : bendProfile.GetExactLength();
+            if (major)
+                return wires.SelectMany(w => ProfileTo(reach).Select(c => c.CreateTransformed(Transform.CreateTranslation(normal * w.Across)))).ToList();
             return wires.Where(w => w.Across <= reach + 1e-9)
                 .Select(w => Fabric.Wire(PointAlong(w.Across) + normal * w.Along, normal, w.Length)).ToList();
         }
@@ -218,6 +219,19 @@ namespace Autodesk.Revit.DB.Structure
             throw new InvalidOperationException("The bend profile has no curves.");
         }
 
+        /// <summary>The bend profile from its start as far as the distance along it.</summary>
+        IEnumerable<Curve> ProfileTo(double distance)
+        {
+            var end = PointAlong(distance);
+            foreach (var curve in bendProfile)
+            {
+                if (distance < 1e-9)
+                    yield break;
+                yield return distance < curve.Length - 1e-9 ? Line.CreateBound(curve.GetEndPoint(0), end) : curve;
+                distance -= curve.Length;
+            }
+        }
+
         void RequireBent()
         {
             if (!IsBent)
@@ -231,7 +245,7 @@ namespace Autodesk.Revit.DB.Structure
     }
 
     /// <summary>A fabric sheet's span symbol; in Revit, a tag (IndependentTag). Revit places it in
-    /// plan, ceiling plan and elevation views only; the stand-in, which has only 3D views, takes any view.</summary>
+    /// plan, ceiling plan and elevation views only; the stand-in takes any view, plan or 3D.</summary>
     public class FabricReinSpanSymbol : Element
     {
         ElementId sheetId;

@@ -90,7 +90,8 @@ namespace Autodesk.Revit.DB.Structure
         public double MajorLapSpliceLength { get; set; }
         public double MinorLapSpliceLength { get; set; }
 
-        /// <summary>A wire's cross-section over the spacing of the major wires (ft²/ft); none for a custom type.</summary>
+        /// <summary>The major wires' cross-section per width (ft²/ft): a wire's over their spacing, or for a
+        /// custom type the items' wires' summed over the extent they lie across.</summary>
         public double MajorReinforcementArea => AreaPerWidth(major, MajorDirectionWireType);
         public double MinorReinforcementArea => AreaPerWidth(minor, MinorDirectionWireType);
 
@@ -167,8 +168,10 @@ namespace Autodesk.Revit.DB.Structure
         /// number) or as few as keep within the spacing (maximum spacing), evenly between them.</summary>
         static void Lay(Wires wires, double overall, double start, double? end, int? number, double? spacing)
         {
-            if (!(overall > 0) || start < 0 || end < 0 || spacing <= 0 || number < 1)
-                throw new ArgumentOutOfRangeException(nameof(overall), "Lengths and spacings must be positive, overhangs not negative, and there must be a wire.");
+            if (!(overall > 0) || start < 0 || end < 0 || spacing <= 0)
+                throw new ArgumentOutOfRangeException(nameof(overall), "Lengths and spacings must be positive, and overhangs not negative.");
+            if (number < 2)
+                throw new ArgumentOutOfRangeException(nameof(number), "A fixed number or number with spacing layout needs at least 2 wires.");
             var span = overall - start - (end ?? 0);
             var count = number ?? (end == null
                 ? (int)Math.Floor(span / spacing.Value + 1e-9) + 1
@@ -186,8 +189,10 @@ namespace Autodesk.Revit.DB.Structure
 
         double AreaPerWidth(Wires wires, ElementId wireTypeId)
         {
-            var diameter = (Document?.GetElement(wireTypeId) as FabricWireType)?.WireDiameter ?? 0;
-            return IsCustom() || wires.Spacing <= 0 ? 0 : Math.PI * diameter * diameter / 4 / wires.Spacing;
+            double Section(ElementId id) => Math.PI * Math.Pow((Document?.GetElement(id) as FabricWireType)?.WireDiameter ?? 0, 2) / 4;
+            if (wires.Items != null)
+                return wires.Items.Sum(i => Section(i.WireType)) / wires.Extent;
+            return wires.Spacing <= 0 ? 0 : Section(wireTypeId) / wires.Spacing;
         }
     }
 }

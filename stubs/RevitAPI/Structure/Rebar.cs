@@ -17,6 +17,8 @@ namespace Autodesk.Revit.DB.Structure
         /// <summary>A shape with as many segments, or (when allowed) a new one made from the curves.</summary>
         internal static RebarShape For(Document doc, IList<Curve> curves, RebarStyle style, bool useExistingShapeIfPossible, bool createNewShape)
         {
+            if (curves == null || curves.Count == 0)
+                throw new ArgumentException("A bar needs at least one curve.", nameof(curves));
             var existing = useExistingShapeIfPossible
                 ? new FilteredElementCollector(doc).OfClass(typeof(RebarShape)).Cast<RebarShape>().FirstOrDefault(s => s.Curves.Count == curves.Count)
                 : null;
@@ -98,6 +100,7 @@ namespace Autodesk.Revit.DB.Structure
             Element host, XYZ norm, IList<Curve> curves, RebarHookOrientation startHookOrient, RebarHookOrientation endHookOrient,
             bool useExistingShapeIfPossible, bool createNewShape)
         {
+            Floor.Host(host, nameof(host));
             var shape = RebarShape.For(doc, curves, style, useExistingShapeIfPossible, createNewShape);
             return Add(doc, barType, host, BarSet.Hooked(doc, style, barType, startHook, endHook, norm, curves, startHookOrient, endHookOrient), shape);
         }

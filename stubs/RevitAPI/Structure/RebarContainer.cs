@@ -43,10 +43,8 @@ namespace Autodesk.Revit.DB.Structure
             XYZ normal, IList<Curve> curves, RebarHookOrientation startHookOrient, RebarHookOrientation endHookOrient,
             bool useExistingShapeIfPossible, bool createNewShape)
         {
-            var shape = RebarShape.For(Document, curves, style, useExistingShapeIfPossible, createNewShape);
-            var item = Append(BarSet.Hooked(Document, style, barType, startHook, endHook, normal, curves, startHookOrient, endHookOrient));
-            item.ShapeId = shape.Id;
-            return item;
+            RebarShape.For(Document, curves, style, useExistingShapeIfPossible, createNewShape);
+            return Append(BarSet.Hooked(Document, style, barType, startHook, endHook, normal, curves, startHookOrient, endHookOrient));
         }
 
         public RebarContainerItem AppendItemFromCurvesAndShape(RebarShape rebarShape, RebarBarType barType, RebarHookType startHook, RebarHookType endHook,
@@ -54,9 +52,7 @@ namespace Autodesk.Revit.DB.Structure
         {
             if (curves.Count != rebarShape.Curves.Count)
                 throw new ArgumentException($"The shape has {rebarShape.Curves.Count} segments, the curves {curves.Count}.", nameof(curves));
-            var item = Append(BarSet.Hooked(Document, rebarShape.RebarStyle, barType, startHook, endHook, normal, curves, startHookOrient, endHookOrient));
-            item.ShapeId = rebarShape.Id;
-            return item;
+            return Append(BarSet.Hooked(Document, rebarShape.RebarStyle, barType, startHook, endHook, normal, curves, startHookOrient, endHookOrient));
         }
 
         /// <summary>An item laid and hooked as the rebar is; the rebar stays as it is.</summary>
@@ -64,16 +60,12 @@ namespace Autodesk.Revit.DB.Structure
         {
             if (!rebar.IsRebarShapeDriven())
                 throw new ArgumentException("The rebar is not shape driven.", nameof(rebar));
-            var item = Append(rebar.Bars.Copy());
-            item.ShapeId = rebar.GetShapeId();
-            return item;
+            return Append(rebar.Bars.Copy());
         }
 
         public RebarContainerItem AppendItemFromRebarShape(RebarShape rebarShape, RebarBarType barType, XYZ origin, XYZ xVec, XYZ yVec)
         {
-            var item = Append(new BarSet(Document, barType.Id, rebarShape.Place(origin, xVec, yVec), xVec.CrossProduct(yVec).Normalize()) { Style = rebarShape.RebarStyle });
-            item.ShapeId = rebarShape.Id;
-            return item;
+            return Append(new BarSet(Document, barType.Id, rebarShape.Place(origin, xVec, yVec), xVec.CrossProduct(yVec).Normalize()) { Style = rebarShape.RebarStyle });
         }
 
         public RebarContainerItem GetItem(int itemIndex) => items[CheckIndex(itemIndex)];
@@ -124,8 +116,6 @@ namespace Autodesk.Revit.DB.Structure
         {
             this.bars = bars;
         }
-
-        internal ElementId ShapeId { get; set; }
 
         public bool CanUseHookType(ElementId proposedHookId) =>
             proposedHookId == ElementId.InvalidElementId || bars.Document.GetElement(proposedHookId) is RebarHookType;
