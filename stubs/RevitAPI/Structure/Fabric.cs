@@ -200,7 +200,10 @@ namespace Autodesk.Revit.DB.Structure
                 normal = XYZ.BasisY;
             var reach = cutLength > 0 ? Math.Min(cutLength, bendProfile.GetExactLength()) : bendProfile.GetExactLength();
             if (major)
-                return wires.SelectMany(w => ProfileTo(reach).Select(c => c.CreateTransformed(Transform.CreateTranslation(normal * w.Across)))).ToList();
+            {
+                var profile = ProfileTo(reach).ToList();
+                return wires.SelectMany(w => profile.Select(c => c.CreateTransformed(Transform.CreateTranslation(normal * w.Across)))).ToList();
+            }
             return wires.Where(w => w.Across <= reach + 1e-9)
                 .Select(w => Fabric.Wire(PointAlong(w.Across) + normal * w.Along, normal, w.Length)).ToList();
         }
