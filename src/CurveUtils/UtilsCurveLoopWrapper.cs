@@ -66,8 +66,8 @@ namespace CurveUtils
         /// flip the direction of the curve
         /// </summary>
         /// <param name="curveLoop"></param>
-        /// <returns name="CurveLoopWrapper"></returns>
-        [MultiReturn(new[] { "CurveLoopWrapper" })]
+        /// <returns name="CurveLoop"></returns>
+        [MultiReturn(new[] { "CurveLoop" })]
         [IsVisibleInDynamoLibraryAttribute(true)]
         public static Dictionary<string, object> CreateViaThicken(CurveLoopWrapper curveLoop)
         {

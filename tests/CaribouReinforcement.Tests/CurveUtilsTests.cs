@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Autodesk.DesignScript.Runtime;
 using BLSystemReinforcement.RevitWrappers;
 using CurveUtils;
 using Xunit;
@@ -69,6 +71,8 @@ namespace CaribouReinforcement.Tests
         {
             var loop = (CurveLoopWrapper)UtilsCurveLoopWrapper.FromDSCurves(new List<DS.Curve> { DSLine(0, 0, 304.8, 0), DSLine(304.8, 0, 304.8, 609.6) })["CurveLoopWrapper"];
             Assert.Same(loop, UtilsCurveLoopWrapper.CreateViaThicken(loop)["CurveLoop"]);
+            var flip = typeof(UtilsCurveLoopWrapper).GetMethod(nameof(UtilsCurveLoopWrapper.CreateViaThicken), new[] { typeof(CurveLoopWrapper) });
+            Assert.Equal(new[] { "CurveLoop" }, flip.GetCustomAttribute<MultiReturnAttribute>().ReturnKeys);
             var curves = loop.CurveLoop.ToList();
             Assert.True(curves[0].GetEndPoint(0).IsAlmostEqualTo(new DB.XYZ(1, 2, 0)) && curves[0].GetEndPoint(1).IsAlmostEqualTo(new DB.XYZ(1, 0, 0)));
             Assert.True(curves[1].GetEndPoint(1).IsAlmostEqualTo(DB.XYZ.Zero));
