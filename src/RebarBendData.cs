@@ -94,10 +94,10 @@ public static class RebarBendData
     [IsVisibleInDynamoLibraryAttribute(true)]
     public static Dictionary<string, object> BendRadius(object RebarBendData)
     {
-        var barDiameter = ServiceRebarBendData.GetBendRadiusInMM(Initializer.Document, RebarBendData);
+        var bendRadius = ServiceRebarBendData.GetBendRadiusInMM(Initializer.Document, RebarBendData);
         return new Dictionary<string, object>
         {
-            {"double<mm>", barDiameter}
+            {"double<mm>", bendRadius}
         };
     }
 
@@ -120,10 +120,10 @@ public static class RebarBendData
     [IsVisibleInDynamoLibraryAttribute(true)]
     public static Dictionary<string, object> HookAngle0(object RebarBendData)
     {
-        var barDiameter = ServiceRebarBendData.GetHookAngle0(Initializer.Document, RebarBendData);
+        var hookAngle0 = ServiceRebarBendData.GetHookAngle0(Initializer.Document, RebarBendData);
         return new Dictionary<string, object>
         {
-            {"double<mm>", barDiameter}
+            {"double<mm>", hookAngle0}
         };
     }
 
@@ -146,10 +146,10 @@ public static class RebarBendData
     [IsVisibleInDynamoLibraryAttribute(true)]
     public static Dictionary<string, object> HookAngle01(object RebarBendData)
     {
-        var barDiameter = ServiceRebarBendData.GetHookAngle1(Initializer.Document, RebarBendData);
+        var hookAngle1 = ServiceRebarBendData.GetHookAngle1(Initializer.Document, RebarBendData);
         return new Dictionary<string, object>
         {
-            {"double<mm>", barDiameter}
+            {"double<mm>", hookAngle1}
         };
     }
 
@@ -172,10 +172,10 @@ public static class RebarBendData
     [IsVisibleInDynamoLibraryAttribute(true)]
     public static Dictionary<string, object> HookBendRadius(object RebarBendData)
     {
-        var barDiameter = ServiceRebarBendData.GetHookBendRadius(Initializer.Document, RebarBendData);
+        var hookBendRadius = ServiceRebarBendData.GetHookBendRadius(Initializer.Document, RebarBendData);
         return new Dictionary<string, object>
         {
-            {"double<mm>", barDiameter}
+            {"double<mm>", hookBendRadius}
         };
     }
 
@@ -194,10 +194,10 @@ public static class RebarBendData
     [IsVisibleInDynamoLibraryAttribute(true)]
     public static Dictionary<string, object> HookLength0(object RebarBendData)
     {
-        var barDiameter = ServiceRebarBendData.GetHookLength0(Initializer.Document, RebarBendData);
+        var hookLength0 = ServiceRebarBendData.GetHookLength0(Initializer.Document, RebarBendData);
         return new Dictionary<string, object>
         {
-            {"double<mm>", barDiameter}
+            {"double<mm>", hookLength0}
         };
     }
 
@@ -216,10 +216,10 @@ public static class RebarBendData
     [IsVisibleInDynamoLibraryAttribute(true)]
     public static Dictionary<string, object> HookLength1(object RebarBendData)
     {
-        var barDiameter = ServiceRebarBendData.GetHookLength1(Initializer.Document, RebarBendData);
+        var hookLength1 = ServiceRebarBendData.GetHookLength1(Initializer.Document, RebarBendData);
         return new Dictionary<string, object>
         {
-            {"double<mm>", barDiameter}
+            {"double<mm>", hookLength1}
         };
     }
 
@@ -242,10 +242,10 @@ public static class RebarBendData
     [IsVisibleInDynamoLibraryAttribute(true)]
     public static Dictionary<string, object> HookOrientation0(object RebarBendData)
     {
-        var barDiameter = ServiceRebarBendData.GetRebarHookOrientation0(Initializer.Document, RebarBendData);
+        var hookOrientation0 = ServiceRebarBendData.GetRebarHookOrientation0(Initializer.Document, RebarBendData);
         return new Dictionary<string, object>
         {
-            {"RebarHookOrientation", barDiameter}
+            {"RebarHookOrientation", hookOrientation0}
         };
     }
 
@@ -264,10 +264,10 @@ public static class RebarBendData
     [IsVisibleInDynamoLibraryAttribute(true)]
     public static Dictionary<string, object> HookOrientation1(object RebarBendData)
     {
-        var barDiameter = ServiceRebarBendData.GetRebarHookOrientation1(Initializer.Document, RebarBendData);
+        var hookOrientation1 = ServiceRebarBendData.GetRebarHookOrientation1(Initializer.Document, RebarBendData);
         return new Dictionary<string, object>
         {
-            {"RebarHookOrientation", barDiameter}
+            {"RebarHookOrientation", hookOrientation1}
         };
     }
 

@@ -92,10 +92,10 @@ namespace CurveUtils
         {
             
             // Needs no document, because the length is read from the loop itself.
-            var ilength = ServiceCurveLoopWrapper.GetExactLength(curveLoop);
+            var length = ServiceCurveLoopWrapper.GetExactLength(curveLoop);
             return new Dictionary<string, object>
             {
-                { "double",ilength }
+                { "double",length }
             };
         }
 

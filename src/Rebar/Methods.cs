@@ -42,11 +42,11 @@ namespace Rebar
         {
             // The result from the service is output under the "Bool" key. The XML returns tag
             // names "bool", but only the MultiReturn name determines the port.
-            var presumode = ServiceRebar.CanApplyPresentationMode(Initializer.Document, Rebar, View);
+            var canApply = ServiceRebar.CanApplyPresentationMode(Initializer.Document, Rebar, View);
 
             return new Dictionary<string, object>
             {
-                { "Bool", presumode }
+                { "Bool", canApply }
             };
         }
 
@@ -259,11 +259,11 @@ namespace Rebar
             object Rebar)
         {
             // The bend data object is passed out unconverted.
-            var dBobj =  ServiceRebar.GetBendData(Initializer.Document, Rebar);
+            var bendData =  ServiceRebar.GetBendData(Initializer.Document, Rebar);
 
             return new Dictionary<string, object>
             {
-                { "RebarBendData", dBobj }
+                { "RebarBendData", bendData }
             };
         }
 

@@ -252,10 +252,10 @@ namespace RebarContainerItem
         {
             // The mode depends on the view, so the same item can give a different result for each
             // view passed in.
-            var ItemModeRepresentation = ServiceRebarContainerItem.GetPresentationMode(CaribouReinforcement.System.Initializer.Document, RebarContainerItem, View);
+            var presentationMode = ServiceRebarContainerItem.GetPresentationMode(CaribouReinforcement.System.Initializer.Document, RebarContainerItem, View);
             return new Dictionary<string, object>
             {
-                { "RebarPresentationMode", ItemModeRepresentation}
+                { "RebarPresentationMode", presentationMode}
             };
         }
 

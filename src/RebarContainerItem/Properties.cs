@@ -30,10 +30,10 @@ namespace RebarContainerItem
             Object RebarContainerItem)
         {
             // The output key is "double", the same as the port name. Both must change together.
-            var Maxdouble = ServiceRebarContainerItem.GetMaxSpacing(CaribouReinforcement.System.Initializer.Document, RebarContainerItem);
+            var maxSpacing = ServiceRebarContainerItem.GetMaxSpacing(CaribouReinforcement.System.Initializer.Document, RebarContainerItem);
             return new Dictionary<string, object>
             {
-                { "double", Maxdouble }
+                { "double", maxSpacing }
             };
         }
 
@@ -62,10 +62,10 @@ namespace RebarContainerItem
         public static Dictionary<string, Object> GetMultiplanarDepth(
             Object RebarContainerItem)
         {
-            var MultiplanarMaxdouble = ServiceRebarContainerItem.GetMultiplanarDepth(CaribouReinforcement.System.Initializer.Document, RebarContainerItem);
+            var multiplanarDepth = ServiceRebarContainerItem.GetMultiplanarDepth(CaribouReinforcement.System.Initializer.Document, RebarContainerItem);
             return new Dictionary<string, object>
             {
-                { "double", MultiplanarMaxdouble }
+                { "double", multiplanarDepth }
             };
         }
 
