@@ -145,12 +145,11 @@ namespace RebarContainer
             if (!stopEval)
             {
             // The container is kept in a local so that its Id can be returned after the append.
-            var RebarContainerContainer = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
-            // The append result is assigned but not used. The output comes from the container
-            // local.
-            var RebarContainer = ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
+            var container = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
+            // The output comes from the container local, not from the append result.
+            ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
                                   CaribouReinforcement.System.Initializer.Document,
-                                  RebarContainerContainer,
+                                  container,
                                   rebarShape,
                                   rebarBarType,
                                   null,
@@ -163,7 +162,7 @@ namespace RebarContainer
             return new Dictionary<string, object>
             {
                 {
-                    "RebarContainerId", RebarContainerContainer.Id
+                    "RebarContainerId", container.Id
                 }
             };
             }
@@ -199,12 +198,12 @@ namespace RebarContainer
             {
             // The container is created before the append, because the item needs a container to go
             // into.
-            var RebarContainerContainer = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
+            var container = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
             // startHookType and endHookType go in the two slots where the other nodes pass null.
             // Their order is start, then end.
-            var RebarContainer = ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
+            ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
                                   CaribouReinforcement.System.Initializer.Document,
-                                  RebarContainerContainer,
+                                  container,
                                   rebarShape,
                                   rebarBarType,
                                   startHookType,
@@ -217,7 +216,7 @@ namespace RebarContainer
             return new Dictionary<string, object>
             {
                 {
-                    "RebarContainerId", RebarContainerContainer.Id
+                    "RebarContainerId", container.Id
                 }
             };
             }
@@ -250,12 +249,12 @@ namespace RebarContainer
             if (!stopEval)
             {
             // One container is created on the host for the whole collection.
-            var RebarContainerContainer = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
+            var container = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
             // The collection wrapper is passed where the other nodes pass a single loop or curve;
             // the service overload resolves which one applies.
-            var RebarContainer = ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
+            ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
                                                CaribouReinforcement.System.Initializer.Document,
-                                               RebarContainerContainer,
+                                               container,
                                                rebarShape,
                                                rebarBarType,
                                                null,
@@ -268,7 +267,7 @@ namespace RebarContainer
             return new Dictionary<string, object>
             {
                 {
-                    "RebarContainerId", RebarContainerContainer.Id
+                    "RebarContainerId", container.Id
                 }
             };
             }
@@ -300,12 +299,12 @@ namespace RebarContainer
             if (!stopEval)
             {
             // One container is created on the host before the append.
-            var RebarContainerContainer = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
+            var container = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
             // The normals collection and the loop collection are passed side by side. How they are
             // paired is up to the service.
-            var RebarContainer = ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
+            ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
                                                CaribouReinforcement.System.Initializer.Document,
-                                               RebarContainerContainer,
+                                               container,
                                                rebarShape,
                                                rebarBarType,
                                                null,
@@ -318,7 +317,7 @@ namespace RebarContainer
             return new Dictionary<string, object>
             {
                 {
-                    "RebarContainerId", RebarContainerContainer.Id
+                    "RebarContainerId", container.Id
                 }
             };
             }
@@ -350,11 +349,11 @@ namespace RebarContainer
             if (!stopEval)
             {
             // The container is created first so that the append has a target.
-            var RebarContainerContainer = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
+            var container = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
             // The nested collection is passed unchanged to the service.
-            var RebarContainer = ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
+            ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
                                                CaribouReinforcement.System.Initializer.Document,
-                                               RebarContainerContainer,
+                                               container,
                                                rebarShape,
                                                rebarBarType,
                                                null,
@@ -367,7 +366,7 @@ namespace RebarContainer
             return new Dictionary<string, object>
             {
                 {
-                    "RebarContainerId", RebarContainerContainer.Id
+                    "RebarContainerId", container.Id
                 }
             };
             }
@@ -398,12 +397,12 @@ namespace RebarContainer
             if (!stopEval)
             {
             // The container is created on the host before the item is appended.
-            var RebarContainerContainer = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
+            var container = ServiceReinforcement.ServiceRebarContainer.Create(CaribouReinforcement.System.Initializer.Document, hostElementId);
             // The curve is passed as an object. Its type is resolved by the service overload, not
             // here.
-            var RebarContainer = ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
+            ServiceReinforcement.ServiceRebarContainer.AppendItemFromCurvesAndShape(
                                                CaribouReinforcement.System.Initializer.Document,
-                                               RebarContainerContainer,
+                                               container,
                                                rebarShape,
                                                rebarBarType,
                                                null,
@@ -416,7 +415,7 @@ namespace RebarContainer
             return new Dictionary<string, object>
             {
                 {
-                    "RebarContainerId", RebarContainerContainer.Id
+                    "RebarContainerId", container.Id
                 }
             };
             }
