@@ -210,7 +210,7 @@ namespace PathReinforcement
         [IsVisibleInDynamoLibrary(true)]
         public static Dictionary<string, Object> CreateDefault()
         {
-            var res = ServicePathreinforcementType.CreateDefaultPathReinforcementType(Initializer.Document);
+            var res = ServicePathReinforcementType.CreateDefaultPathReinforcementType(Initializer.Document);
             return new(){
                 { "PathReinforcementType", res }
             };

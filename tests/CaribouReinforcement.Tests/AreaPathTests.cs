@@ -155,7 +155,7 @@ namespace CaribouReinforcement.Tests
             var fromCurves = ServiceAreaReinforcement.Create(Doc, Floor, new List<DS.Curve> { DSLine(0, 0, 1000, 0), DSLine(1000, 0, 1000, 500) }, null, X, BarType, null);
             Assert.Equal(first.AreaReinforcementType.Id, fromCurves.AreaReinforcementType.Id);
 
-            var pathTypeId = ServicePathreinforcementType.CreateDefaultPathReinforcementType(Doc);
+            var pathTypeId = ServicePathReinforcementType.CreateDefaultPathReinforcementType(Doc);
             Assert.Equal(pathTypeId, Path().PathReinforcementType.Id);
         }
 
