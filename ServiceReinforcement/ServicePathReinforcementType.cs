@@ -4,7 +4,7 @@ using CaribouReinforcement.Extensions;
 
 namespace ServiceReinforcement
 {
-    /// <summary>Path reinforcement types. The spelling is the one the nodes call.</summary>
+    /// <summary>Path reinforcement types.</summary>
     public static class ServicePathReinforcementType
     {
         /// <summary>A new path reinforcement type of a default name; its id, as Revit gives it.</summary>
